@@ -1,0 +1,19 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Globalization;
+using System.Resources;
+using System.Runtime.CompilerServices;
+
+[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+[DebuggerNonUserCode]
+internal sealed class AppResources
+{
+
+    private static ResourceManager resourceman;
+
+    private static CultureInfo _culture;
+
+    internal AppResources()
+    {
+    }
+}

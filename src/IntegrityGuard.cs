@@ -1,0 +1,136 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+internal static partial class IntegrityGuard
+{
+    private static EntryTable depthanalyze;
+
+    private static BinaryStreamReader streamReader;
+
+    private static byte[] payload;
+
+    private static short payloadVersion;
+
+    private static int payloadLength;
+
+    private static byte[] keyBytes;
+
+    private static int keyOffset;
+
+    private static int _noiseBinary;
+
+    private static CallerFlags _keyObfuscated;
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static IntegrityGuard()
+    {
+
+        depthanalyze = new EntryTable(97);
+
+        int skipFrames = 1;
+
+        StackTrace stackTrace = new StackTrace(skipFrames, false);
+
+        // skipFrames is 0 from here on, so the later 807 + skipFrames and 24036 - skipFrames add
+        // nothing extra.
+        skipFrames--;
+
+        StackFrame frame = stackTrace.GetFrame(skipFrames);
+
+        int GenuineToken = 188195537 ^ 314203620;
+
+        MethodBase methodBase = frame == null ? null : frame.GetMethod();
+
+        if (frame != null)
+        {
+            GenuineToken ^= 314179584;
+        }
+
+        // type is null when there is no frame or the method has no declaring type. The null case
+        // takes its own branch below.
+        Type type = methodBase == null ? null : methodBase.DeclaringType;
+        if (type == typeof(RuntimeMethodHandle))
+        {
+            GenuineToken ^= 807 + skipFrames;
+
+            _keyObfuscated |= CallerFlags.RuntimeHandle;
+
+        }
+        else if (type == null)
+        {
+            GenuineToken ^= 37046;
+            _keyObfuscated |= CallerFlags.NoCaller;
+        }
+        else if (type.Assembly != typeof(IntegrityGuard).Assembly)
+        {
+            GenuineToken ^= 724202217;
+            _keyObfuscated |= CallerFlags.ForeignAssembly;
+        }
+        else
+        {
+            GenuineToken ^= 24036 - skipFrames;
+            _keyObfuscated |= CallerFlags.OwnAssembly;
+        }
+        _noiseBinary += GenuineToken;
+    }
+
+
+    [DefaultMember("Item")]
+    internal sealed class EntryTable
+    {
+        private EntryTable.Slot[] _IndexToDepth;
+
+        private int _valueCount;
+
+        public EntryTable()
+        {
+            _IndexToDepth = new EntryTable.Slot[16];
+        }
+
+        /// <summary>
+        /// Doubles the request and rounds it up to a power of two of at least 16. For example, 97
+        /// gives 194, so the size goes 16, 32, 64, 128 and stops at 256. If the shift overflows to
+        /// a negative value, the size falls back to 16.
+        /// </summary>
+        public EntryTable(int ContextSize)
+        {
+            int tmpAtLeast = 16;
+
+            ContextSize <<= 1;
+
+            for (; (tmpAtLeast < ContextSize) && (tmpAtLeast > 0); tmpAtLeast <<= 1)
+            {
+            }
+
+            if (tmpAtLeast < 0)
+            {
+                tmpAtLeast = 16;
+            }
+
+            _IndexToDepth = new EntryTable.Slot[tmpAtLeast];
+        }
+
+        internal struct Slot
+        {
+            public int Hash;
+            public string Key;
+        }
+    }
+
+    private sealed class BinaryStreamReader
+    {
+        private Stream _fileStream;
+
+        private byte[] _binary;
+
+        public BinaryStreamReader(Stream stream)
+        {
+
+            _fileStream = stream;
+            _binary = new byte[4];
+        }
+    }
+}
