@@ -77,6 +77,23 @@ internal static partial class IntegrityGuard
         _noiseBinary += GenuineToken;
     }
 
+    /// <summary>
+    /// The string table that these ids index is not part of this source, so nothing is decoded.
+    /// </summary>
+    internal static string DecodeString(int id)
+    {
+        throw new NotSupportedException("The string table for id " + id + " is not part of this source.");
+    }
+
+    [Flags]
+    internal enum CallerFlags
+    {
+        RuntimeHandle = 1,
+        NoCaller = 2,
+        ForeignAssembly = 4,
+        OwnAssembly = 8
+    }
+
 
     [DefaultMember("Item")]
     internal sealed class EntryTable

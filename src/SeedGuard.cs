@@ -16,6 +16,12 @@ internal static partial class SeedGuard
         {
             Reset(0L);
         }
+
+        internal void Reset(long value)
+        {
+            _state = (int)value;
+            _step = (int)(value >> 32) | 1;
+        }
     }
     #endregion
     #region Probes
@@ -52,6 +58,11 @@ internal static partial class SeedGuard
         public ProbeFifth()
         {
         }
+
+        internal static int Salt()
+        {
+            return GetTokenSalt(typeof(ProbeFifth));
+        }
     }
     #endregion
     #region ChecksumVerifier
@@ -85,6 +96,49 @@ internal static partial class SeedGuard
                     TokenMixer.Merge(GetTokenSalt(typeof(ProbeFifth)), GetTokenSalt(typeof(ProbeFirst))),
                     TokenMixer.Blend(GetTokenSalt(typeof(ProbeThird)) ^ 1242421187, ProbeFifth.Salt())));
         }
+    }
+    #endregion
+    #region Tokens
+    private static class TokenMixer
+    {
+        internal static int Mix(int first, int second)
+        {
+            return first * 31 + second;
+        }
+
+        internal static int Blend(int first, int second)
+        {
+            return first ^ (second << 13 | (int)((uint)second >> 19));
+        }
+
+        internal static int Merge(int first, int second)
+        {
+            return first + second;
+        }
+    }
+
+    /// <summary>
+    /// A salt from the type's name, so removing or renaming the type changes it.
+    /// </summary>
+    private static int GetTokenSalt(System.Type type)
+    {
+        int salt = 17;
+        foreach (char c in type.Name)
+        {
+            salt = salt * 31 + c;
+        }
+        return salt;
+    }
+
+    /// <summary>
+    /// True when the method that called ComputeChecksum is declared in this assembly.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static bool IsCallerGenuine()
+    {
+        MethodBase caller = new System.Diagnostics.StackFrame(2, false).GetMethod();
+        return caller != null && caller.DeclaringType != null
+            && caller.DeclaringType.Assembly == typeof(SeedGuard).Assembly;
     }
     #endregion
 }
