@@ -50,6 +50,7 @@ public sealed partial class MainForm : Form
     #endregion
     #region Own variables
     bool dragWindow;
+    Point dragStart;
     Color Default_336699, Default_000000;
     OverlayForm zoomWindow;
     private string colorText;
@@ -93,4 +94,165 @@ public sealed partial class MainForm : Form
         base.Dispose(disposing);
     }
 
+    /// <summary>
+    /// The names of an enum's values.
+    /// </summary>
+    private static string[] GetValues(Type enumType)
+    {
+        return Enum.GetNames(enumType);
+    }
+
+    /// <summary>
+    /// Sets the colour for every job that changes it: sliders, boxes, preview and hex value.
+    /// </summary>
+    private void SetColor(Color color)
+    {
+        redSlider.Value = color.R;
+        greenSlider.Value = color.G;
+        blueSlider.Value = color.B;
+        r_value.Text = color.R.ToString();
+        g_value.Text = color.G.ToString();
+        b_value.Text = color.B.ToString();
+        colorSpace.BackColor = Color.FromArgb(color.R, color.G, color.B);
+        colorText = string.Format("{0:X2}{1:X2}{2:X2}", color.R, color.G, color.B);
+        hexSubValue.Text = colorText;
+    }
+
+    private void slider_ValueChanged(object sender, EventArgs e)
+    {
+        SetColor(Color.FromArgb(redSlider.Value, greenSlider.Value, blueSlider.Value));
+    }
+
+    private void value_TextChanged(object sender, EventArgs e)
+    {
+        int value;
+        if (int.TryParse(((TextBox)sender).Text, out value) && value >= 0 && value <= 255)
+        {
+            (sender == r_value ? redSlider : sender == g_value ? greenSlider : blueSlider).Value = value;
+        }
+    }
+
+    private void copyButton_Click(object sender, EventArgs e)
+    {
+        Clipboard.SetText((showHexSign.Checked ? "#" : "") + colorText);
+        copyButton.Text = "Copied";
+        copyTimer.Start();
+    }
+
+    private void copyTimer_Tick(object sender, EventArgs e)
+    {
+        copyTimer.Stop();
+        copyButton.Text = "Copy";
+    }
+
+    private void contextMenu_pickColor_Click(object sender, EventArgs e)
+    {
+        Application.DoEvents();
+        zoomWindow.CaptureScreen();
+        zoomWindow.Zoom = showZoom.Checked;
+        zoomWindow.Show();
+        BringToFront();
+        pollTimer.Start();
+    }
+
+    private void pollTimer_Tick(object sender, EventArgs e)
+    {
+        SetColor(zoomWindow.PixelAt(Cursor.Position));
+        if (zoomWindow.Zoom)
+        {
+            zoomWindow.Invalidate();
+        }
+    }
+
+    private void zoomWindow_Click(object sender, EventArgs e)
+    {
+        pollTimer.Stop();
+        zoomWindow.Hide();
+        SetColor(zoomWindow.PixelAt(Cursor.Position));
+    }
+
+    private void useKnownColor_CheckedChanged(object sender, EventArgs e)
+    {
+        colorList.Enabled = useKnownColor.Checked;
+    }
+
+    private void colorList_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        if (useKnownColor.Checked)
+        {
+            SetColor(Color.FromName(colorList.SelectedItem.ToString()));
+        }
+    }
+
+    private void setCustomColors_Click(object sender, EventArgs e)
+    {
+        colorDialog.Color = colorSpace.BackColor;
+        if (colorDialog.ShowDialog() == DialogResult.OK)
+        {
+            SetColor(colorDialog.Color);
+        }
+    }
+
+    private void defaultColors_Click(object sender, EventArgs e)
+    {
+        Default_336699 = Color.FromArgb(0x33, 0x66, 0x99);
+        Default_000000 = Color.FromArgb(0, 0, 0);
+        colorBackground.BackColor = Default_336699;
+        SetColor(Default_000000);
+    }
+
+    private void contextMenu_alwaysOnTop_CheckedChanged(object sender, EventArgs e)
+    {
+        TopMost = contextMenu_alwaysOnTop.Checked;
+    }
+
+    private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+    {
+        if (contextMenu_exitToTray.Checked && e.CloseReason == CloseReason.UserClosing)
+        {
+            e.Cancel = true;
+            Hide();
+        }
+        else
+        {
+            // Mono leaves a visible tray icon in the tray after Dispose, and crashes removing it
+            // at exit.
+            notifyIcon1.Visible = false;
+        }
+    }
+
+    private void notifyIcon1_DoubleClick(object sender, EventArgs e)
+    {
+        Show();
+        Activate();
+    }
+
+    private void contextMenu_about_Click(object sender, EventArgs e)
+    {
+        MessageBox.Show(Application.ProductName + " " + Application.ProductVersion, "About");
+    }
+
+    private void contextMenu_exit_Click(object sender, EventArgs e)
+    {
+        Application.Exit();
+    }
+
+    private void MainForm_MouseDown(object sender, MouseEventArgs e)
+    {
+        dragWindow = e.Button == MouseButtons.Left;
+        dragStart = e.Location;
+    }
+
+    private void MainForm_MouseMove(object sender, MouseEventArgs e)
+    {
+        if (dragWindow)
+        {
+            Location = new Point(Left + e.X - dragStart.X, Top + e.Y - dragStart.Y);
+        }
+    }
+
+    private void MainForm_MouseUp(object sender, MouseEventArgs e)
+    {
+        dragWindow = false;
+    }
 }
