@@ -147,10 +147,12 @@ public sealed partial class MainForm : Form
 
     private void contextMenu_pickColor_Click(object sender, EventArgs e)
     {
+        // Lets the menu close before the capture.
         Application.DoEvents();
         zoomWindow.CaptureScreen();
         zoomWindow.Zoom = showZoom.Checked;
         zoomWindow.Show();
+        // Keeps the colour under the cursor in sight above the overlay.
         BringToFront();
         pollTimer.Start();
     }
@@ -215,8 +217,8 @@ public sealed partial class MainForm : Form
         }
         else
         {
-            // Mono leaves a visible tray icon in the tray after Dispose, and crashes removing it
-            // at exit.
+            // Mono's NotifyIcon.Dispose leaves the icon in a running tray, and removing it at exit
+            // then crashes.
             notifyIcon1.Visible = false;
         }
     }
