@@ -73,7 +73,7 @@ public sealed partial class MainForm : Form
         zoomWindow = new OverlayForm();
         zoomWindow.Click += new System.EventHandler(zoomWindow_Click);
         //The KnownColors list is sorted and is added to the combobox
-        string[] Known_Colors = GetValues(typeof(System.Drawing.KnownColor));
+        string[] Known_Colors = Enum.GetNames(typeof(System.Drawing.KnownColor));
         // Array.Sort on strings uses the current culture's comparison, so the list order can
         // differ between locales.
         System.Array.Sort(Known_Colors);
@@ -92,14 +92,6 @@ public sealed partial class MainForm : Form
             components.Dispose();
         }
         base.Dispose(disposing);
-    }
-
-    /// <summary>
-    /// The names of an enum's values.
-    /// </summary>
-    private static string[] GetValues(Type enumType)
-    {
-        return Enum.GetNames(enumType);
     }
 
     /// <summary>
