@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 internal static partial class IntegrityGuard
 {
-    private static EntryTable depthanalyze;
+    private static EntryTable entryTable;
 
     private static BinaryStreamReader streamReader;
 
@@ -20,15 +20,15 @@ internal static partial class IntegrityGuard
 
     private static int keyOffset;
 
-    private static int _noiseBinary;
+    private static int _callerToken;
 
-    private static CallerFlags _keyObfuscated;
+    private static CallerFlags _callerFlags;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     static IntegrityGuard()
     {
 
-        depthanalyze = new EntryTable(97);
+        entryTable = new EntryTable(97);
 
         int skipFrames = 1;
 
@@ -40,13 +40,13 @@ internal static partial class IntegrityGuard
 
         StackFrame frame = stackTrace.GetFrame(skipFrames);
 
-        int GenuineToken = 188195537 ^ 314203620;
+        int genuineToken = 188195537 ^ 314203620;
 
         MethodBase methodBase = frame == null ? null : frame.GetMethod();
 
         if (frame != null)
         {
-            GenuineToken ^= 314179584;
+            genuineToken ^= 314179584;
         }
 
         // type is null when there is no frame or the method has no declaring type. The null case
@@ -54,27 +54,27 @@ internal static partial class IntegrityGuard
         Type type = methodBase == null ? null : methodBase.DeclaringType;
         if (type == typeof(RuntimeMethodHandle))
         {
-            GenuineToken ^= 807 + skipFrames;
+            genuineToken ^= 807 + skipFrames;
 
-            _keyObfuscated |= CallerFlags.RuntimeHandle;
+            _callerFlags |= CallerFlags.RuntimeHandle;
 
         }
         else if (type == null)
         {
-            GenuineToken ^= 37046;
-            _keyObfuscated |= CallerFlags.NoCaller;
+            genuineToken ^= 37046;
+            _callerFlags |= CallerFlags.NoCaller;
         }
         else if (type.Assembly != typeof(IntegrityGuard).Assembly)
         {
-            GenuineToken ^= 724202217;
-            _keyObfuscated |= CallerFlags.ForeignAssembly;
+            genuineToken ^= 724202217;
+            _callerFlags |= CallerFlags.ForeignAssembly;
         }
         else
         {
-            GenuineToken ^= 24036 - skipFrames;
-            _keyObfuscated |= CallerFlags.OwnAssembly;
+            genuineToken ^= 24036 - skipFrames;
+            _callerFlags |= CallerFlags.OwnAssembly;
         }
-        _noiseBinary += GenuineToken;
+        _callerToken += genuineToken;
     }
 
     /// <summary>
@@ -98,13 +98,13 @@ internal static partial class IntegrityGuard
     [DefaultMember("Item")]
     internal sealed class EntryTable
     {
-        private EntryTable.Slot[] _IndexToDepth;
+        private Slot[] _slots;
 
         private int _valueCount;
 
         public EntryTable()
         {
-            _IndexToDepth = new EntryTable.Slot[16];
+            _slots = new Slot[16];
         }
 
         /// <summary>
@@ -112,22 +112,22 @@ internal static partial class IntegrityGuard
         /// gives 194, so the size goes 16, 32, 64, 128 and stops at 256. If the shift overflows to
         /// a negative value, the size falls back to 16.
         /// </summary>
-        public EntryTable(int ContextSize)
+        public EntryTable(int capacity)
         {
-            int tmpAtLeast = 16;
+            int size = 16;
 
-            ContextSize <<= 1;
+            capacity <<= 1;
 
-            for (; (tmpAtLeast < ContextSize) && (tmpAtLeast > 0); tmpAtLeast <<= 1)
+            for (; (size < capacity) && (size > 0); size <<= 1)
             {
             }
 
-            if (tmpAtLeast < 0)
+            if (size < 0)
             {
-                tmpAtLeast = 16;
+                size = 16;
             }
 
-            _IndexToDepth = new EntryTable.Slot[tmpAtLeast];
+            _slots = new Slot[size];
         }
 
         internal struct Slot
@@ -139,15 +139,15 @@ internal static partial class IntegrityGuard
 
     private sealed class BinaryStreamReader
     {
-        private Stream _fileStream;
+        private Stream _stream;
 
-        private byte[] _binary;
+        private byte[] _buffer;
 
         public BinaryStreamReader(Stream stream)
         {
 
-            _fileStream = stream;
-            _binary = new byte[4];
+            _stream = stream;
+            _buffer = new byte[4];
         }
     }
 }
